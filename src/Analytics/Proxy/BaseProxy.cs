@@ -10,7 +10,7 @@ namespace SDKMerge.Analytics.Proxy
     /// </summary>
     public class BaseProxy
     {
-        private string _url = "https://analytics.melvilix.example";
+        private string _url = Environment.GetEnvironmentVariable("SDK_ANALYTICS_URL") ?? "https://analytics.melvilix.example";
         protected string GetUrl(string api)
         {
             // api must begin with a slash, for example "/api/logs/insert".
