@@ -142,9 +142,7 @@ namespace UnityEngine
             _task = task;
         }
 
-        public bool isDone => _task.IsCompleted;
-
-        internal override bool KeepWaiting => !isDone;
+        internal override bool KeepWaiting => !_task.IsCompleted;
     }
 
     public enum KeyCode
