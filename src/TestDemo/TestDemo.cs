@@ -285,12 +285,12 @@ namespace SDKMerge.TestDemo
             SDKMergeBridge.Instance.QueryOwnedPurchase();
         }
         /// <summary>
-        /// Needs _authAccountInfo from a sign-in; before one, reading openId fails.
+        /// Sends the signed-in openId in the payload; before a sign-in it is null.
         /// </summary>
         public void Pay()
         {
             SetText($"[AntiAddiction]: <color=yellow>已支付金额(月): </color>" + SDKMergeBridge.Instance.QueryPayAmountMonth() + "\n");
-            var fun_params = new Payload("test_unityId", _authAccountInfo.openId, "test_server");
+            var fun_params = new Payload("test_unityId", _authAccountInfo?.openId, "test_server");
             SetText("[Pay]: 点击支付按钮\n");
             // Seven handlers: order created, payment completed, success, failure, unconsumed
             // product present, cancelled, restricted.
