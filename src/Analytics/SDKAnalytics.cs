@@ -143,7 +143,7 @@ namespace SDKMerge.Analytics
 
             // The old-style id is stored only for the init request and logging and is never
             // returned.
-            AndroidJavaClass oldObj = new AndroidJavaClass("com.sdkmerge.analytics.DeviceIdUtil_OLD");
+            using AndroidJavaClass oldObj = new AndroidJavaClass("com.sdkmerge.analytics.DeviceIdUtil_OLD");
             _deviceID = oldObj.CallStatic<string>("getDeviceId", Context);
             
             _deviceID2 = DeviceClass?.CallStatic<string>("getDeviceId", Context);
