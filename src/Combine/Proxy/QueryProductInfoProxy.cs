@@ -24,9 +24,9 @@ namespace SDKMerge.Combine.Proxy
             QueryProductInfoCallback?.OnSuccessCallback?.Invoke(string.IsNullOrEmpty(productListJson) ? null : JsonMapper.ToObject<List<ProductInfo>>(productListJson));
         }
 
-        public void onFailure(string renCode)
+        public void onFailure(string returnCode)
         {
-            QueryProductInfoCallback?.OnFailedCallback?.Invoke(renCode);
+            QueryProductInfoCallback?.OnFailedCallback?.Invoke(returnCode);
         }
 
         public void onAreaNotSupported()
