@@ -26,8 +26,8 @@ namespace SDKMerge.Analytics.Proxy
             // Post with an empty form followed by a raw upload handler sends the JSON as the body
             // under the JSON content type set below.
             using var unityWebRequest = UnityWebRequest.Post(GetUrl("/api/user/init"), new WWWForm());
-            var bodyRow = Encoding.UTF8.GetBytes(json);
-            unityWebRequest.uploadHandler = new UploadHandlerRaw(bodyRow);
+            var bodyRaw = Encoding.UTF8.GetBytes(json);
+            unityWebRequest.uploadHandler = new UploadHandlerRaw(bodyRaw);
             unityWebRequest.SetRequestHeader("Content-Type", "application/json;charset=utf-8");
             yield return unityWebRequest.SendWebRequest();
             // Failures are only logged; onComp is never called, so awaiting callers get no result.

@@ -26,8 +26,8 @@ namespace SDKMerge.Analytics.Proxy
             
             // Same body setup as the init request: an empty form, then raw UTF-8 JSON.
             using var unityWebRequest = UnityWebRequest.Post(GetUrl("/api/logs/insert"), new WWWForm());
-            var bodyRow = Encoding.UTF8.GetBytes(json);
-            unityWebRequest.uploadHandler = new UploadHandlerRaw(bodyRow);
+            var bodyRaw = Encoding.UTF8.GetBytes(json);
+            unityWebRequest.uploadHandler = new UploadHandlerRaw(bodyRaw);
             unityWebRequest.SetRequestHeader("Content-Type", "application/json;charset=utf-8");
             yield return unityWebRequest.SendWebRequest();
             // On network or HTTP error only a log is written, and onComp is not invoked.
