@@ -169,9 +169,9 @@ namespace SDKMerge.TestDemo
                 SetText($"[AntiAddiction]: <color=yellow>防沉迷-信息</color>" + "\n" + SDKMergeBridge.Instance.QueryAntiAddictionInfo() + "\n");
                 // Account change and error report callbacks are registered only after a successful
                 // sign-in, and again on each later success.
-                SDKMergeBridge.Instance.SetAccountChangedCallback(new AccountChangedCallback(by =>
+                SDKMergeBridge.Instance.SetAccountChangedCallback(new AccountChangedCallback(accountInfo =>
                 {
-                    SetText($"[AccountChanged]: <color=green>切换账号-成功 info = {by}</color>\n");
+                    SetText($"[AccountChanged]: <color=green>切换账号-成功 info = {accountInfo}</color>\n");
                 }, () =>
                 {
                     SetText($"[AccountChanged]: <color=green>账号退出</color>\n");
