@@ -156,8 +156,7 @@ namespace SDKMerge.TestDemo
             SetText("[SignIn]: 点击登陆按钮\n");
             SDKMergeBridge.Instance.SetSignIn(new SignInCallback(info =>
             {
-                // Pay later reads openId from this field, so Pay only works once a sign-in has
-                // succeeded.
+                // Pay later reads openId from this field; before a sign-in it sends none.
                 _authAccountInfo = info;
                 // The account openId is passed to the SDK right away, before the anti-addiction
                 // and pay amount queries below.
